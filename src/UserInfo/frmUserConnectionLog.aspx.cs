@@ -223,7 +223,9 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
             Response.Write(stylstr);
             Response.Write(sw.ToString());
             grdConnectionLog.AllowPaging = true;
-            Response.End();
+            Response.Flush();
+            Response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
         catch (Exception ex)
         {
