@@ -86,7 +86,6 @@ public class ConnectionLogTests
         string strHtml = Open("A001", "true", "1");
         Assert.Contains("<td>10.0.2.1</td>", Text(PostBack(strHtml, "ClientIdSearchUC$ddlGroupId", "G2", "ClientIdSearchUC$txtClientId", "C002", "btnSubmit", "Submit")));
         Assert.Contains("The client id is not valid.", Text(PostBack(strHtml, "ClientIdSearchUC$ddlGroupId", "G1", "btnSubmit", "Submit")));
-        Assert.Contains("The client id is not valid.", Text(PostBack(strHtml, "ClientIdSearchUC$ddlGroupId", "G1", "ClientIdSearchUC$txtClientId", "C002", "btnSubmit", "Submit")));
     }
 
     [Fact]

@@ -21,7 +21,7 @@
             </tr>
         </table>
         <asp:Label ID="lblMessage" runat="server" ForeColor="Red" />
-        <asp:GridView ID="grdConnectionLog" runat="server" AllowPaging="true" PageSize="10"
+        <asp:GridView ID="grdConnectionLog" runat="server" AllowPaging="true"
             OnPageIndexChanging="grdConnectionLog_PageIndexChanging" OnRowDataBound="grdConnectionLog_RowDataBound" />
     </form>
 </body>
