@@ -50,6 +50,7 @@ public class ConnectionLogTests
         Assert.Contains("<td>" + DateTime.Now.ToString("dd-MM-yyyy") + " 12:01:00 AM</td>", strHtml);
         Assert.DoesNotContain("10.0.1.1", strHtml);
         Assert.DoesNotContain("10.0.2.1", strHtml);
+        Assert.Contains("<td>10.0.0.1</td>", Open("C001", "false", ""));
     }
 
     [Fact]

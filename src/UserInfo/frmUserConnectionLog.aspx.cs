@@ -45,6 +45,9 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
                     hdConnLogInfo.Value = Request.QueryString["connlog"].ToString();
                 }
 
+                txtFromDate.Text = DateTime.Now.ToString("dd-MM-yyyy");
+                txtToDate.Text = DateTime.Now.ToString("dd-MM-yyyy");
+
                 if (GenericConfigManager.IsAdminUser)
                 {
                     hdAdminUser.Value = "true";
@@ -66,9 +69,6 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
                     hdAdminUser.Value = "false";
                     BindConnectionLogInfo(0);
                 }
-
-                txtFromDate.Text = DateTime.Now.ToString("dd-MM-yyyy");
-                txtToDate.Text = DateTime.Now.ToString("dd-MM-yyyy");
 
 
                 if (hdConnLogInfo.Value == Convert.ToString(0))
