@@ -141,7 +141,6 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
             string strtodate = CommonMethods.ConvertToNormalDate(txtToDate.Text);
             string webadmin = FT.SessionManager.GetLoggedinUser.UserInfo.WEBADMINConString;
 
-            AdminUser adminuser = new AdminUser();
             GenericResponse getconnectionloginfo = AdminUser.GetConnectionLogInfo(clientid, groupid, partyid, shcode, strfromdate, strtodate, webadmin, filtertype);
 
             DataSet dsConnLogInfo = getconnectionloginfo.ResponseDataset;
