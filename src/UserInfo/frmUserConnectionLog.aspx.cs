@@ -40,9 +40,9 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
             {
                 imgExcel.ImageUrl = IMAGESFolder + "excel.gif";
 
-                if (Request.QueryString["connlog"] != null && Request.QueryString["connlog"].ToString().Trim() != string.Empty)
+                if (Request.QueryString["connlog"] != null && Request.QueryString["connlog"].Trim() != string.Empty)
                 {
-                    hdConnLogInfo.Value = Request.QueryString["connlog"].ToString();
+                    hdConnLogInfo.Value = Request.QueryString["connlog"];
                 }
 
                 txtFromDate.Text = DateTime.Now.ToString("dd-MM-yyyy");
@@ -54,7 +54,7 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
                     strPageTitle = "My Connection Info";
                     #region Value 1 Other User Connection
 
-                    if (hdConnLogInfo.Value == Convert.ToString(1))
+                    if (hdConnLogInfo.Value == "1")
                     {
                         tdClientId.Visible = true;
                         ClientIdSearchUC.BindGroupId();
@@ -71,7 +71,7 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
                 }
 
 
-                if (hdConnLogInfo.Value == Convert.ToString(0))
+                if (hdConnLogInfo.Value == "0")
                 {
                     BindConnectionLogInfo(0);
                 }
@@ -112,7 +112,7 @@ public partial class UserInfo_frmUserConnectionLog : FT.BasePage
             lblMessage.Text = string.Empty;
             if (GenericConfigManager.IsAdminUser)
             {
-                if (hdConnLogInfo.Value == Convert.ToString(0))
+                if (hdConnLogInfo.Value == "0")
                 {
                     clientid = FT.SessionManager.GetLoggedinUser.UserId;
                     groupid = FT.SessionManager.GetLoggedinUser.GroupId;
